@@ -8,7 +8,6 @@ using Galletor.Hunter.Controller.Smelt;
 using Galletor.Hunter.Framework;
 using Galletor.Hunter.Framework.Common;
 using Galletor.Hunter.Framework.Dialog;
-using Galletor.Hunter.Framework.GameLog;
 using Galletor.Hunter.Framework.Language;
 using Galletor.Hunter.Framework.Net;
 using Galletor.Hunter.Config;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Galletor.Hunter.Framework;
 using Galletor.Hunter.Framework.Common;
-using Galletor.Hunter.Framework.RSource;
 using UnityEngine.UI;
 using Galletor.Hunter.Framework.Dialog;
 using DG.Tweening;
