@@ -68,6 +68,7 @@ public static class Program
         Tick(0.3f);
         Console.WriteLine("setting: {0}, auto-smelt knob at x {1}", setting.UIDText.text, setting.SmeltOpenBtn.transform.Find("Button").localPosition.x);
         setting.OK_Btn.onClick.Invoke();
+        Console.WriteLine("setting: {0}", Object.FindObjectOfType<ConfirmDialog>().ContentText.text);
 
         VipDialogView vip = DialogSystem.Instance.OpenDialog<VipDialogView>();
         vip.Init();

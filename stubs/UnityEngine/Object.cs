@@ -57,6 +57,7 @@ namespace UnityEngine
         /// </summary>
         public static T FindObjectOfType<T>() where T : Component
         {
+            _live.RemoveAll(go => go == null);
             for (int i = _live.Count - 1; i >= 0; i--)
             {
                 T found = _live[i].GetComponent<T>();
