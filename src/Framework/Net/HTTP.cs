@@ -15,6 +15,7 @@ namespace Galletor.Hunter.Framework.Net
     public static class HTTP
     {
         private static readonly HttpClient _client = new HttpClient();
+        private static readonly string _server = Resources.Load<TextAsset>("Config/server").text.Trim();
 
         /// <summary>
         /// Posts the form to the server address (Resources/Config/server) followed by the act. An
@@ -23,10 +24,9 @@ namespace Galletor.Hunter.Framework.Net
         /// </summary>
         public static void JsonAct(string act, WWWForm form, Action<HttpResult> callback, bool showWaiting = true, bool retry = false)
         {
-            string url = Resources.Load<TextAsset>("Config/server").text.Trim() + act;
             ByteArrayContent content = new ByteArrayContent(form.data);
             content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
-            string answer = _client.PostAsync(url, content).Result.Content.ReadAsStringAsync().Result;
+            string answer = _client.PostAsync(_server + act, content).Result.Content.ReadAsStringAsync().Result;
             JsonData json = JsonMapper.ToObject(answer);
             if ((int)json["code"] != 0)
             {
