@@ -3,7 +3,9 @@ using Galletor.Hunter.Controller;
 using Galletor.Hunter.Framework.Common;
 using Galletor.Hunter.Framework.Dialog;
 using Galletor.Hunter.Model.Package;
+using Galletor.Hunter.Util;
 using Galletor.Hunter.View.Attribute;
+using UnityEngine;
 using Xunit;
 
 public class BuyItemTests : ViewTest
@@ -43,6 +45,9 @@ public class BuyItemTests : ViewTest
         view.Init(102, 1, null);
         Assert.Equal("icon/Green", SpriteOf(view, "TopInfo/ItemIcon"));
         Assert.Equal(1, Child(view, "TopInfo/ItemIcon").childCount);
+        Object.Destroy(view.ItemIcon.GetComponent<UIUVEffectItem>());
+        view.Init(104, 1, null);
+        Assert.Equal("icon/Purple", SpriteOf(view, "TopInfo/ItemIcon"));
     }
 
     [Fact]
@@ -65,6 +70,7 @@ public class BuyItemTests : ViewTest
     {
         bool called = false;
         AttrBuyItemView view = Open(104, 2, () => called = true);
+        view.Init(104, 2, () => called = true);
         int before = GameServer.Server.Counts.GetValueOrDefault(104);
         view.BuyBtn.onClick.Invoke();
         Assert.Equal(before + 2, GameServer.Server.Counts[104]);

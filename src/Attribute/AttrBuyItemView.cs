@@ -104,7 +104,7 @@ namespace Galletor.Hunter.View.Attribute
                 uvEffectItem.DestoryEffect();
             }
             // Quality 1 to 4 picks a green, blue, purple or yellow frame, and only 3 and 4 also
-            // get an animated effect.
+            // get an animated effect, where the icon has the effect component.
             switch (_itemInfo.quality)
             {
                 case 1:
@@ -115,11 +115,17 @@ namespace Galletor.Hunter.View.Attribute
                     break;
                 case 3:
                     ItemIcon.GetComponent<Image>().overrideSprite = Resources.Load("icon/Purple", typeof(Sprite)) as Sprite;
-                    uvEffectItem.SetConfig(Resources.Load<Texture2D>("VFX/Textures/zsfix"), 4, 4, new Vector3(1.2f, 1.2f, 1.2f), 16, 14, true, false);
+                    if (uvEffectItem != null)
+                    {
+                        uvEffectItem.SetConfig(Resources.Load<Texture2D>("VFX/Textures/zsfix"), 4, 4, new Vector3(1.2f, 1.2f, 1.2f), 16, 14, true, false);
+                    }
                     break;
                 case 4:
                     ItemIcon.GetComponent<Image>().overrideSprite = Resources.Load("icon/Yellow", typeof(Sprite)) as Sprite;
-                    uvEffectItem.SetConfig(Resources.Load<Texture2D>("VFX/Textures/csfix"), 4, 4, new Vector3(1.2f, 1.2f, 1.2f), 16, 14, true, false);
+                    if (uvEffectItem != null)
+                    {
+                        uvEffectItem.SetConfig(Resources.Load<Texture2D>("VFX/Textures/csfix"), 4, 4, new Vector3(1.2f, 1.2f, 1.2f), 16, 14, true, false);
+                    }
                     break;
                 default:
                     break;
@@ -146,6 +152,7 @@ namespace Galletor.Hunter.View.Attribute
             ReduceBtn.onClick.AddListener(ReduceBtnClick);
             AddBtn.onClick.RemoveAllListeners();
             AddBtn.onClick.AddListener(AddBtnClick);
+            BuyBtn.onClick.RemoveAllListeners();
             BuyBtn.onClick.AddListener(BuyBtnClick);
             RechargeBtn.onClick.RemoveAllListeners();
             RechargeBtn.onClick.AddListener(() =>
@@ -194,21 +201,23 @@ namespace Galletor.Hunter.View.Attribute
             // Typed values above the stack limit are clamped. With a limit of 99, typing 150
             // rewrites the field to 99, which fires this handler again with 99 and sets the total
             // there. That is why this branch returns without touching the price.
-            if (!string.IsNullOrEmpty(value) && int.Parse(value) > int.Parse(_itemInfo.max_lapnum))
+            int typedNum;
+            if (int.TryParse(value, out typedNum) && typedNum > int.Parse(_itemInfo.max_lapnum))
             {
                 IFNum.text = _itemInfo.max_lapnum;
                 _buyNum = int.Parse(_itemInfo.max_lapnum);
                 return;
 
             }
-            // An empty field counts as zero, so clearing it shows a total of 0.
-            if (string.IsNullOrEmpty(value))
+            // An empty field, or one that is not yet a number such as a lone minus sign, counts as
+            // zero, so clearing it shows a total of 0.
+            if (!int.TryParse(value, out typedNum))
             {
                 _buyNum = 0;
             }
             else
             {
-                _buyNum = int.Parse(value);
+                _buyNum = typedNum;
             }
             // The total is the quantity times the unit price, for example 5 × 30 = 150 diamonds.
             int buyPrice = _buyNum * _shopItem.price;
@@ -221,12 +230,14 @@ namespace Galletor.Hunter.View.Attribute
         private void SetOtherWayBtn()
         {
             //其他途径购买
+            WayGrid.transform.FindChild("WayDetail1/Button").GetComponent<Button>().onClick.RemoveAllListeners();
             WayGrid.transform.FindChild("WayDetail1/Button").GetComponent<Button>().onClick.AddListener(() =>
             {
                 // Each other-way button opens another screen and closes this dialog.
                 SmeltController.Instance.Show();
                 this.close();
             });
+            WayGrid.transform.FindChild("WayDetail2/Button").GetComponent<Button>().onClick.RemoveAllListeners();
             WayGrid.transform.FindChild("WayDetail2/Button").GetComponent<Button>().onClick.AddListener(() =>
             {
                 // The world boss route checks the unlock level first. Below that level it shows
@@ -241,6 +252,7 @@ namespace Galletor.Hunter.View.Attribute
                 AdventureController.Instance.Show(ModuleEnum.WorldBoss);
                 this.close();
             });
+            WayGrid.transform.FindChild("WayDetail3/Button").GetComponent<Button>().onClick.RemoveAllListeners();
             WayGrid.transform.FindChild("WayDetail3/Button").GetComponent<Button>().onClick.AddListener(() =>
             {
                 ShopController.Instance.InitShop(ShopController.ShopType.Shop, ShopController.SubNormalShopType.Treasure);

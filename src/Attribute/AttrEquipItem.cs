@@ -79,9 +79,11 @@ namespace Galletor.Hunter.View.Attribute
                 if (playShowRListEffect)
                 {   //可以装备
                     // DoTweenOn is set before HidePlus because HidePlus and ShowPlus keep chaining
-                    // each other through OnComplete only while the flag is true.
+                    // each other through OnComplete only while the flag is true. A fade still
+                    // running from an earlier call is killed first, so only one loop blinks.
                     _img_Add.gameObject.SetActive(true);
                     DoTweenOn = true;
+                    _img_Add.DOKill();
                     HidePlus();
                     RefreshAdd(); 
                 }

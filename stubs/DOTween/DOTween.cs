@@ -74,6 +74,14 @@ namespace DG.Tweening
             tweens.ForEach(t => t.Restart());
             return tweens.Count;
         }
+
+        /// <summary>
+        /// Stops the target's running tweens where they are, without calling OnComplete.
+        /// </summary>
+        public static int DOKill(this Component target)
+        {
+            return DOTween._running.RemoveAll(t => ReferenceEquals(t.target, target));
+        }
     }
 
     public static class DOTween
