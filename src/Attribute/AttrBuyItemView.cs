@@ -202,7 +202,8 @@ namespace Galletor.Hunter.View.Attribute
             // rewrites the field to 99, which fires this handler again with 99 and sets the total
             // there. That is why this branch returns without touching the price.
             int typedNum;
-            if (int.TryParse(value, out typedNum) && typedNum > int.Parse(_itemInfo.max_lapnum))
+            bool isNumber = int.TryParse(value, out typedNum);
+            if (isNumber && typedNum > int.Parse(_itemInfo.max_lapnum))
             {
                 IFNum.text = _itemInfo.max_lapnum;
                 _buyNum = int.Parse(_itemInfo.max_lapnum);
@@ -211,7 +212,7 @@ namespace Galletor.Hunter.View.Attribute
             }
             // An empty field, or one that is not yet a number such as a lone minus sign, counts as
             // zero, so clearing it shows a total of 0.
-            if (!int.TryParse(value, out typedNum))
+            if (!isNumber)
             {
                 _buyNum = 0;
             }
