@@ -44,7 +44,7 @@ namespace Galletor.Hunter.View.Dialog
         /// The player's own level. Next-level text and the progress bar are always based on this.
         /// </summary>
         int _vipLv;
-        bool _fromLeft;
+        bool _fromRight;
         /// <summary>
         /// The level whose benefits page is shown. Paging changes only this.
         /// </summary>
@@ -131,7 +131,7 @@ namespace Galletor.Hunter.View.Dialog
             // right click, val is 640: the page leaves to -640, then re-enters from +640 to 0.
             if (showEffect)
             {
-                int val = _fromLeft ? 640 : -640;
+                int val = _fromRight ? 640 : -640;
                 MoveGO.transform.DOLocalMoveX(-val, 0.1f).OnComplete(()=>
                 {
                     SetVipInfo(currentShowVip, showEffect);
@@ -143,14 +143,14 @@ namespace Galletor.Hunter.View.Dialog
 
         void ClickLeftBtn()
         {
-            _fromLeft = false;
+            _fromRight = false;
             currentShowVip -= 1;
             CheckLRBtn();
         }
 
         void ClickRightBtn()
         {
-            _fromLeft = true;
+            _fromRight = true;
             currentShowVip += 1;
             CheckLRBtn();
         }
@@ -162,7 +162,7 @@ namespace Galletor.Hunter.View.Dialog
         {
             if (showEffect)
             {
-                int val = _fromLeft ? 640 : -640;
+                int val = _fromRight ? 640 : -640;
                 MoveGO.transform.localPosition = new Vector3(val, 0);
                 MoveGO.transform.DOLocalMoveX(0, 0.1f);
             }
