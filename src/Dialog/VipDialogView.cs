@@ -105,8 +105,7 @@ namespace Galletor.Hunter.View.Dialog
             }
             else
             {
-                float value = (float)Singleton<UserModel>.Instance.VipPoint / (float)nextVipVo.recharge;
-                VipSlider.value = value;
+                VipSlider.value = (float)Singleton<UserModel>.Instance.VipPoint / nextVipVo.recharge;
                 VipSlider.transform.FindChild("Text").GetComponent<Text>().text = Singleton<UserModel>.Instance.VipPoint + "/" + nextVipVo.recharge;
             }
         }
