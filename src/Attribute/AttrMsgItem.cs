@@ -127,8 +127,7 @@ namespace Galletor.Hunter.View.Attribute
 
             if (_data.Type != ChatMessageType.UserVoice && ChatUserData.Type != 2)
             {
-                string Content = ChatUserData.Content;
-                Txt_Content.text = Content;
+                Txt_Content.text = ChatUserData.Content;
 
                 Txt_Content.gameObject.SetActive(true);
                 Btn_Voice.gameObject.SetActive(false);
