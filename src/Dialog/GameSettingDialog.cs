@@ -223,7 +223,7 @@ namespace Galletor.Hunter.View.Dialog
             // The switch object must have children named "Open", "Close" and "Button". The side
             // not chosen is greyed with this material, and the chosen side gets its default
             // material back.
-            Material mat = Resources.Load<Material>(string.Format("Materials/{0}", "Grey Material"));
+            Material mat = Resources.Load<Material>("Materials/Grey Material");
 
             Image imgOpen = OpenBtn.transform.FindChild("Open").GetComponent<Image>();
             Image imgClose = OpenBtn.transform.FindChild("Close").GetComponent<Image>();
